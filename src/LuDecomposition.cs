@@ -13,7 +13,7 @@ namespace Zentelix.Numeric
         private double[,] lu_;
         private double[] x_;
         private double? det_;
-        private Int32[] index_;
+        private int[] index_;
 
         /// <summary>
         /// a must be square. Its elements are copied, and the factorization runs once here.
