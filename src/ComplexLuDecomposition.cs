@@ -35,7 +35,7 @@ namespace Zentelix.Numeric
                 // Scaled partial pivoting: each candidate row's entry in column j is divided by
                 // that row's largest magnitude from column j on. The largest ratio wins, and ties
                 // keep the earlier row.
-                int sem = j;
+                int pivotRow = j;
                 double av = 0.0;
                 for (int i = j; i < this.order_; i++)
                 {
@@ -47,17 +47,17 @@ namespace Zentelix.Numeric
                     double aj = Complex.Abs(this.lu_[k, j]) / ai;
                     if (aj > av)
                     {
-                        sem = i;
+                        pivotRow = i;
                     }
                     av = Math.Max(aj, av);
                 }
 
                 // Rows are never moved; index_ records their order, and each swap flips the
                 // determinant's sign.
-                int p = this.index_[sem];
-                if (sem != j)
+                int p = this.index_[pivotRow];
+                if (pivotRow != j)
                 {
-                    this.index_[sem] = this.index_[j];
+                    this.index_[pivotRow] = this.index_[j];
                     this.index_[j] = p;
                     d = -d;
                 }
@@ -71,9 +71,9 @@ namespace Zentelix.Numeric
                     // The multiplier stays in the lower part, so lu_ holds unit-lower L and U
                     // together, row-permuted by index_.
                     this.lu_[k, j] /= pivot;
-                    for (sem = j + 1; sem < this.order_; sem++)
+                    for (int m = j + 1; m < this.order_; m++)
                     {
-                        this.lu_[k, sem] -= this.lu_[k, j] * this.lu_[p, sem];
+                        this.lu_[k, m] -= this.lu_[k, j] * this.lu_[p, m];
                     }
                 }
             }

@@ -35,7 +35,7 @@ namespace Zentelix.Numeric
             {
                 // Scaled partial pivoting: a row's entry in column j is compared relative to that
                 // row's largest magnitude from column j on. Ties keep the earlier row.
-                int sem = j;
+                int pivotRow = j;
                 double av = 0.0;
                 for (int i = j; i < this.order_; i++)
                 {
@@ -47,16 +47,16 @@ namespace Zentelix.Numeric
                     double aj = Math.Abs(this.lu_[k, j]) / ai;
                     if (aj > av)
                     {
-                        sem = i;
+                        pivotRow = i;
                     }
                     av = Math.Max(aj, av);
                 }
 
                 // Rows stay in place; index_ holds the permutation, and each swap negates d.
-                int p = this.index_[sem];
-                if (sem != j)
+                int p = this.index_[pivotRow];
+                if (pivotRow != j)
                 {
-                    this.index_[sem] = this.index_[j];
+                    this.index_[pivotRow] = this.index_[j];
                     this.index_[j] = p;
                     d = -d;
                 }
@@ -70,9 +70,9 @@ namespace Zentelix.Numeric
                     // The multiplier is stored where the eliminated entry was, so lu_ holds
                     // unit-lower L below U.
                     this.lu_[k, j] /= pivot;
-                    for (sem = j + 1; sem < this.order_; sem++)
+                    for (int m = j + 1; m < this.order_; m++)
                     {
-                        this.lu_[k, sem] -= this.lu_[k, j] * this.lu_[p, sem];
+                        this.lu_[k, m] -= this.lu_[k, j] * this.lu_[p, m];
                     }
                 }
             }
